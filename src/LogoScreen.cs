@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.Video;
+using UnityEngine.SceneManagement;
+using UnityEngine.Android;
+//ensure to name this script as LogoScreen
+public class LogoScreen : MonoBehaviour
+{
+    public VideoPlayer LogoVideo;
+    bool isVideoComplete = false;
+    int totalFrame;
+    bool isSceneLoad = false;
+    public GameObject StorageCanvas;
+    void Start()
+    {
+        if(!Permission.HasUserAuthorizedPermission(Permission.ExternalStorageRead))
+        {
+            Permission.RequestUserPermission(Permission.ExternalStorageRead);
+        }
+        // The video counts as done 100 frames before its end; a video shorter than 100 frames
+        // gives a negative target that is never reached.
+        totalFrame = (int)LogoVideo.frameCount - 100;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // An exact equality test is used, so a skipped frame on that index means completion is
+        // never flagged.
+        if(LogoVideo.frame == totalFrame)
+        {
+            isVideoComplete = true;
+            
+        }
+        if(isVideoComplete)
+        {
+            if(!Permission.HasUserAuthorizedPermission(Permission.ExternalStorageRead))
+            {
+                StorageCanvas.SetActive(true);
+            }
+            else
+            {
+                StorageCanvas.SetActive(false);
+                // The flag ensures LoadScene runs only once, even though Update keeps running
+                // until the scene changes.
+                if(!isSceneLoad) { 
+                    isSceneLoad = true;
+                    SceneManager.LoadScene("MainMenu");
+                }
+            }
+        }    
+    }
+    public void PermissionGranted()
+    {
+        Permission.RequestUserPermission(Permission.ExternalStorageRead);
+    }
+    public void DeniedPemission()
+    {
+        Application.Quit();
+    }
+}

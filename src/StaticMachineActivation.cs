@@ -1,0 +1,76 @@
+using UnityEngine;
+using HWRWeaponSystem;
+
+/// <summary>
+/// Stationary gun that fires and aims only while a player is inside attack range with nothing
+/// between.
+/// </summary>
+public class StaticMachineActivation : MonoBehaviour
+{
+
+    private Transform target;
+    public WeaponLauncher WPLauncher;
+    public AILook EnemyAILook;
+    public float attackRange = 30f;
+    private RaycastHit hit;
+
+    private void Start()
+    {
+        // Only the first object tagged Player is found, once at start; a player spawned later is
+        // never picked up.
+        if (target == null)
+        {
+            if (GameObject.FindGameObjectWithTag("Player"))
+            {
+                target = GameObject.FindGameObjectWithTag("Player").transform;
+            }
+        }
+
+        // Aim distance follows attack range so the look and firing ranges agree.
+        EnemyAILook.Distance = attackRange;
+        if (GetComponent<Animation>() != null)
+        {
+            GetComponent<Animation>().enabled = false;
+        }
+     
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        CanSeeTarget();
+    }
+
+    // Linecasts to see if the enemy can still see its prey
+    void CanSeeTarget()
+    {
+        // A player who leaves range keeps whatever enabled state was last set, so the gun stays on
+        // until a blocked sight line turns it off.
+        if (Vector3.Distance(transform.position, target.position) < attackRange && Physics.Linecast(transform.position, target.position, out hit))
+        {
+            // The linecast reports the first collider between gun and player; only a Player tag
+            // there means clear sight.
+            if (hit.collider.tag == "Player")
+            {
+                WPLauncher.enabled = true;
+                EnemyAILook.enabled = true;
+                if (GetComponent<Animation>() != null)
+                {
+                    GetComponent<Animation>().enabled = true;
+                }
+
+            }
+            else
+            {
+                WPLauncher.enabled = false;
+                EnemyAILook.enabled = false;
+                if (GetComponent<Animation>() != null)
+                {
+                    GetComponent<Animation>().enabled = false;
+                }
+            }
+
+          
+        }
+    }
+}
