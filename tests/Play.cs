@@ -1,0 +1,55 @@
+using System.Reflection;
+using System.Runtime.Loader;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// One run of the game as the example host plays it, with the engine, the game and the host loaded
+/// afresh (their statics too) and its saved data in its own folder, kept for a later start.
+/// </summary>
+sealed class Play
+{
+    sealed class Fresh : AssemblyLoadContext
+    {
+        protected override Assembly Load(AssemblyName name)
+        {
+            string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+            return name.Name is "Example" or "Game" or "Stubs" ? LoadFromAssemblyPath(path) : null;
+        }
+    }
+
+    readonly Fresh context = new Fresh();
+    readonly StringWriter output = new StringWriter();
+    readonly object host;
+    public readonly string DataPath;
+
+    public Play(string scene, string dataPath = null)
+    {
+        DataPath = dataPath ?? Directory.CreateTempSubdirectory("game").FullName;
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
+        context.LoadFromAssemblyName(new AssemblyName("Example"));
+        host = Activator.CreateInstance(Type("Host"), output);
+        host.GetType().GetMethod("Start").Invoke(host, new object[] { scene });
+    }
+
+    Type Type(string name) { return context.Assemblies.Select(a => a.GetType(name)).First(t => t != null); }
+
+    /// <summary>Runs typed commands; returns what they printed.</summary>
+    public string Run(params string[] lines)
+    {
+        int start = output.GetStringBuilder().Length;
+        foreach (string line in lines) host.GetType().GetMethod("Run").Invoke(host, new object[] { line });
+        string printed = output.ToString().Substring(start);
+        Assert.DoesNotContain("[exception]", printed);
+        return printed;
+    }
+
+    public bool Quit { get { return (bool)host.GetType().GetProperty("Quit").GetValue(host); } }
+
+    /// <summary>A test's own call into the engine or a stand-in, e.g. setting the store paid.</summary>
+    public void Static(string type, string member, object value)
+    {
+        Type(type).GetProperty(member).SetValue(null, value);
+    }
+}
