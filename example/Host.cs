@@ -122,7 +122,7 @@ public class Host
 
     void Click(string name)
     {
-        Button button = GameObject.Find(name)?.GetComponent<Button>();
+        Button button = EngineLoop.Objects.Where(o => o.name == name && o.activeInHierarchy).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
         if (button == null && GUI.Drawn.Contains("[" + name + "]"))
         {
             GUI.Tap(name);

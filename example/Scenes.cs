@@ -72,9 +72,4 @@ public static partial class Scenes
         MakeButton("DenyButton", screen.StorageCanvas, screen.DeniedPemission);
         Make("StoragePermission").AddComponent<StoragePermission>();
     }
-
-    static void MainMenu()
-    {
-        Sprites.Clear();
-    }
 }

@@ -8,7 +8,7 @@ public class LogoTests
         Play play = new Play("Logo");
         Assert.DoesNotContain("MainMenu loaded", play.Run("wait 3.3"));
         string printed = play.Run("wait 1");
-        Assert.Single(printed.Split('\n').Where(l => l.Contains("[scene] MainMenu loaded")));
+        Assert.Single(printed.Split((char)10), l => l.Contains("[scene] MainMenu loaded"));
     }
 
     [Fact]

@@ -48,8 +48,15 @@ sealed class Play
     public bool Quit { get { return (bool)host.GetType().GetProperty("Quit").GetValue(host); } }
 
     /// <summary>A test's own call into the engine or a stand-in, e.g. setting the store paid.</summary>
-    public void Static(string type, string member, object value)
+    public object Call(string type, string method, params object[] args)
     {
-        Type(type).GetProperty(member).SetValue(null, value);
+        return Type(type).GetMethod(method).Invoke(null, args);
+    }
+
+    /// <summary>Writes a save-game key as the save-game package stores it.</summary>
+    public void Save(string key, string json)
+    {
+        Directory.CreateDirectory(Path.Combine(DataPath, "SaveGame"));
+        File.WriteAllText(Path.Combine(DataPath, "SaveGame", key), json);
     }
 }

@@ -258,12 +258,12 @@ namespace UnityEngine
         public override string Describe()
         {
             StringBuilder text = new StringBuilder(base.Describe());
-            foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
+            foreach (FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (field.DeclaringType.Assembly == typeof(MonoBehaviour).Assembly && field.DeclaringType.Namespace == "UnityEngine") continue;
                 Type type = field.FieldType;
                 if (type.IsPrimitive || type == typeof(string) || type.IsEnum)
-                    text.Append(" " + field.Name + "=" + Convert.ToString(field.GetValue(field.IsStatic ? null : this), CultureInfo.InvariantCulture));
+                    text.Append(" " + field.Name + "=" + Convert.ToString(field.GetValue(this), CultureInfo.InvariantCulture));
             }
             return text.ToString();
         }
