@@ -12,9 +12,7 @@ public class LockLevel : MonoBehaviour
     int levelIndex;
     private void Start() 
     {
-        // All PlayerPrefs are wiped each time this starts, so the HasKey check below always finds
-        // nothing and every level from 2 onward is reset to locked.
-        PlayerPrefs.DeleteAll();
+        // Only lock keys that were never written are set to locked; saved progress is kept.
         LockLevels();        
     }
 
