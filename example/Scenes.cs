@@ -17,6 +17,8 @@ public static partial class Scenes
     {
         SceneManager.Register("Logo", Logo);
         SceneManager.Register("MainMenu", MainMenu);
+        SceneManager.Register("LevelScreen1", LevelScreen);
+        for (int n = 1; n <= LockLevel.levels; n++) SceneManager.Register("Level1." + n, Level);
     }
 
     static GameObject Make(string name, GameObject parent = null, bool active = true, string tag = null)
@@ -71,5 +73,10 @@ public static partial class Scenes
         MakeButton("AllowButton", screen.StorageCanvas, screen.PermissionGranted);
         MakeButton("DenyButton", screen.StorageCanvas, screen.DeniedPemission);
         Make("StoragePermission").AddComponent<StoragePermission>();
+    }
+
+    static void Level()
+    {
+        Sprites.Clear();
     }
 }

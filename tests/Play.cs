@@ -53,6 +53,12 @@ sealed class Play
         return Type(type).GetMethod(method).Invoke(null, args);
     }
 
+    /// <summary>A static field of the game's, as the scripts left it.</summary>
+    public object Static(string type, string field)
+    {
+        return Type(type).GetField(field).GetValue(null);
+    }
+
     /// <summary>Writes a save-game key as the save-game package stores it.</summary>
     public void Save(string key, string json)
     {
