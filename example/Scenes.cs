@@ -74,9 +74,4 @@ public static partial class Scenes
         MakeButton("DenyButton", screen.StorageCanvas, screen.DeniedPemission);
         Make("StoragePermission").AddComponent<StoragePermission>();
     }
-
-    static void Level()
-    {
-        Sprites.Clear();
-    }
 }
