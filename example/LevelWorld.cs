@@ -75,17 +75,20 @@ public static partial class Scenes
                 return Objectives("Civilian|Free the civilians.|Libérez les civils.", "CivilansSaved|Lead the hostages out.|Faites sortir les otages.");
         }
         for (int i = 1; i <= 2; i++) Npc("BadNPC" + i, "BadNPC", i * 10 - 15);
-        GameObject post = Place(Make("MachineGunPost", null, true, "MachineGun"), 0, 1, -20);
+        GameObject post = Place(Make("MachineGunPost"), 0, 1, -20);
         AITurretDamage gun = post.AddComponent<AITurretDamage>();
         gun.HealthPower = 200;
         gun.HealthImage = MakeImage("MachineGunHealth", post);
-        gun.Turret = Make("MachineGunTurret", post);
+        gun.Turret = Make("MachineGunTurret", post, true, "MachineGun");
         gun.ExplosionEffect = Make("MachineGunExplosion", gun.Turret, false);
         Machine("Humvee", new Vector3(-20, 0, 20), true);
         Machine("StaticMachine", new Vector3(20, 1, 0), false);
         GameObject rpg = Place(Make("EnemyRPG", null, true, "NPC_RPG"), 0, 1, 50);
         rpg.AddComponent<WeaponController>().WeaponLists = new[] { Make("RPG", rpg).AddComponent<WeaponLauncher>(), Make("RocketPod", rpg).AddComponent<WeaponLauncher>() };
         rpg.AddComponent<AIRPGLauncher>().TargetTag = new[] { "Player" };
+        GameObject ally = Place(Make("AllyRPG"), 0, 1, -30);
+        ally.AddComponent<WeaponController>().WeaponLists = new[] { Make("AllyLauncher", ally).AddComponent<WeaponLauncher>() };
+        ally.AddComponent<AIRPGLauncher>().TargetTag = new[] { "MachineGun", "Humvee" };
         GameObject rocket = Place(Make("Rocket"), 0, 1, 30);
         rocket.transform.rotation = Quaternion.Euler(0, 180, 0);
         NPC_RPGDamage warhead = rocket.AddComponent<NPC_RPGDamage>();
