@@ -29,8 +29,8 @@ public class IAPManager : MonoBehaviour, IStoreListener
 
     [HideInInspector]
     public string IAPMessage;
-    private static IStoreController m_StoreController;          // The Unity Purchasing system.
-    private static IExtensionProvider m_StoreExtensionProvider; // The store-specific Purchasing subsystems.
+    private IStoreController m_StoreController;          // The Unity Purchasing system.
+    private IExtensionProvider m_StoreExtensionProvider; // The store-specific Purchasing subsystems.
 
     StoreManager _storManage;
 

@@ -186,6 +186,16 @@ public class MenuTests
     }
 
     [Fact]
+    public void Job13_PurchaseAfterReturningToTheMenuReachesTheNewMenu()
+    {
+        Play play = new Play("MainMenu");
+        play.Run("wait 0.1", "click PlayButton", "wait 0.1", "click ReturnToMenuButton", "wait 0.1", "click StoreButton", "click OpenGoldStoreButton");
+        Assert.Contains("IAPMessage=OnPurchaseFailed", play.Run("click 50G_Gold"));
+        play.Call("UnityEngine.Purchasing.UnityPurchasing", "set_PaidForTests", true);
+        Assert.Contains("GoldText (Text): enabled \"100\"", play.Run("click 50G_Gold"));
+    }
+
+    [Fact]
     public void Job14_FreeGoldOnlyForACompletedVideo()
     {
         Play play = new Play("MainMenu");
