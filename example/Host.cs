@@ -17,6 +17,7 @@ using UnityEngine.UI;
 public class Host
 {
     readonly TextWriter output;
+    Dictionary<string, string> before;
 
     public Host(TextWriter output)
     {
@@ -25,6 +26,7 @@ public class Host
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Scenes.Register();
+        EngineLoop.BeforeSceneUnload = PrintChanges;
     }
 
     public bool Quit { get { return EngineLoop.QuitRequested; } }
@@ -39,8 +41,7 @@ public class Host
     {
         List<string> words = Regex.Matches(line.Split('#')[0], "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToList();
         if (words.Count == 0) return;
-        string scene = SceneManager.GetActiveScene().name;
-        Dictionary<string, string> before = Snapshot();
+        before = Snapshot();
         try
         {
             Execute(words[0], words.Skip(1).ToArray());
@@ -54,12 +55,19 @@ public class Host
             // A script's exception, as Unity logs it; the game goes on.
             output.WriteLine("[exception] " + e.GetType().Name + ": " + e.Message);
         }
-        if (SceneManager.GetActiveScene().name != scene) return;
+        PrintChanges();
+    }
+
+    /// <summary>What changed in the scene since the command began; nothing once another scene loaded.</summary>
+    void PrintChanges()
+    {
+        if (before == null) return;
         Dictionary<string, string> after = Snapshot();
         foreach (var entry in after.Where(e => !before.ContainsKey(e.Key) || before[e.Key] != e.Value))
             output.WriteLine("  " + entry.Key + ": " + entry.Value);
         foreach (string gone in before.Keys.Where(k => !after.ContainsKey(k) && !k.Contains(" (")))
             output.WriteLine("  " + gone + ": destroyed");
+        before = null;
     }
 
     void Execute(string command, string[] args)

@@ -9,6 +9,7 @@ public class LogoTests
         Assert.DoesNotContain("MainMenu loaded", play.Run("wait 3.3"));
         string printed = play.Run("wait 1");
         Assert.Single(printed.Split((char)10), l => l.Contains("[scene] MainMenu loaded"));
+        Assert.Contains("LogoScreen (VideoPlayer): enabled frame 100/200", printed);
     }
 
     [Fact]

@@ -17,6 +17,8 @@ namespace UnityEngine
 
         /// <summary>Where Debug.Log, print and the stand-ins write.</summary>
         public static TextWriter Output = System.Console.Out;
+        /// <summary>Called just before a scene load clears the current scene; the host prints its last changes.</summary>
+        public static System.Action BeforeSceneUnload;
         /// <summary>Set by Application.Quit; the host ends its run.</summary>
         public static bool QuitRequested;
 

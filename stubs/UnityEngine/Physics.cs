@@ -20,9 +20,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics
@@ -39,7 +36,7 @@ namespace UnityEngine
                 if (collider.enabled && collider.bounds.IntersectRay(ray, out distance) && distance <= length && distance < nearest)
                 {
                     nearest = distance;
-                    hitInfo = new RaycastHit { collider = collider, distance = distance, point = ray.origin + ray.direction * distance };
+                    hitInfo = new RaycastHit { collider = collider };
                 }
             }
             return hitInfo.collider != null;

@@ -54,7 +54,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(Data.Floats, key, value); }
         public static void SetString(string key, string value) { Set(Data.Strings, key, value); }
         public static bool HasKey(string key) { return Data.Ints.ContainsKey(key) || Data.Floats.ContainsKey(key) || Data.Strings.ContainsKey(key); }
-        public static void Save() { Write(); }
 
         public static void DeleteAll()
         {

@@ -48,6 +48,7 @@ namespace UnityEngine.SceneManagement
             if (pendingScene == null) return;
             string sceneName = pendingScene;
             pendingScene = null;
+            EngineLoop.BeforeSceneUnload?.Invoke();
             EngineLoop.ClearScene();
             activeScene = sceneName;
             Debug.Log("[scene] " + sceneName + " loaded");

@@ -11,7 +11,6 @@ namespace UnityEngine.Video
         bool awoken;
 
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; frame = -1; }
 
         internal override void EngineUpdate()
         {
