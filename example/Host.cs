@@ -140,8 +140,9 @@ public class Host
         else if (!button.interactable || !button.enabled) output.WriteLine(name + " is not interactable");
         else
         {
+            // A tap is handled within a frame, which then runs to its end.
             button.onClick.Invoke();
-            EngineLoop.EndOfFrame();
+            EngineLoop.Frame();
         }
     }
 

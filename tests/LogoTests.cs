@@ -18,7 +18,7 @@ public class LogoTests
         Play play = new Play("Logo");
         Assert.Contains("StorageCanvas: active", play.Run("permission no", "wait 4"));
         Assert.DoesNotContain("MainMenu", play.Run("click AllowButton", "wait 0.1"));
-        Assert.Contains("[scene] MainMenu loaded", play.Run("permission yes", "click AllowButton", "wait 0.1"));
+        Assert.Contains("[scene] MainMenu loaded", play.Run("permission yes", "click AllowButton"));
 
         Play refused = new Play("Logo");
         refused.Run("permission no", "wait 4", "click DenyButton");
