@@ -29,17 +29,16 @@ public class LevelScreenTests
     [Fact]
     public void Job20_OpeningTheScreenKeepsSavedProgressAndUnlocks()
     {
-        Play play = new Play("LevelScreen1");
-        play.Run("wait 0.1", "click ReturnToMenuButton", "wait 0.1", "click EquipButton", "click BuyMediKitButton", "click ConfirmButton");
-        Play next = new Play("MainMenu", play.DataPath);
-        next.Run("wait 0.1");
-        next.Call("UnityEngine.PlayerPrefs", "SetInt", "level1:3", 1);
-        string printed = next.Run("click PlayButton", "wait 0.1");
+        Play cleared = new Play("Level1.2");
+        cleared.Run("wait 0.1", "set GameLogic isNextLevel true", "wait 8.5");
+        Play play = new Play("MainMenu", cleared.DataPath);
+        string printed = play.Run("wait 0.1", "click PlayButton", "wait 0.1");
         Assert.Contains("Level4 (Button): enabled not interactable", printed);
-        Assert.Contains("Level3 (Button): enabled interactable", next.Run("show Level3"));
-        printed = next.Run("prefs");
+        Assert.DoesNotContain("Level3 (Button)", printed);
+        printed = play.Run("prefs");
         Assert.Contains("level1:3 = 1", printed);
-        Assert.Contains("Money = 4800", printed);
+        Assert.Contains("Money = 407", printed);
+        Assert.Contains("[scene] Level1.3 loaded", play.Run("click Chapter1Button", "click Level3"));
     }
 
     [Fact]
