@@ -70,8 +70,16 @@ public class Host
         before = null;
     }
 
+    static readonly Dictionary<string, int> Arguments = new Dictionary<string, int>
+    {
+        ["load"] = 1, ["wait"] = 1, ["click"] = 1, ["call"] = 2, ["set"] = 3, ["enter"] = 2, ["move"] = 4,
+        ["show"] = 1, ["prefs"] = 0, ["save"] = 1, ["permission"] = 1, ["rewarded"] = 1,
+    };
+
     void Execute(string command, string[] args)
     {
+        if (Arguments.TryGetValue(command, out int needed) && args.Length < needed)
+            throw new ArgumentException(command + " takes " + needed + " arguments");
         switch (command)
         {
             case "load":
