@@ -220,7 +220,7 @@ public class Host
     {
         yield return new KeyValuePair<string, string>(path, (target.activeSelf ? "active" : "inactive") + (target.tag != "Untagged" ? " tag " + target.tag : ""));
         Dictionary<string, int> seen = new Dictionary<string, int>();
-        foreach (Component component in target.GetComponents<Component>().Where(c => withChildren ? !(c is Transform) : true))
+        foreach (Component component in target.GetComponents<Component>().Where(c => !withChildren || !(c is Transform)))
         {
             string type = component.GetType().Name;
             seen[type] = seen.TryGetValue(type, out int count) ? count + 1 : 1;

@@ -66,7 +66,7 @@ namespace UnityEngine
             }
             coroutines.RemoveAll(c => c.done);
             GUI.controls.Clear();
-            foreach (MonoBehaviour behaviour in objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+            foreach (MonoBehaviour behaviour in running.OfType<MonoBehaviour>())
             {
                 if (behaviour.isActiveAndEnabled && !behaviour.destroyed) behaviour.Call("OnGUI");
             }
