@@ -479,6 +479,7 @@ public class GamePlayUI : MonoBehaviour
         _audioSource.Play();
 
         currentLevel = "MainMenu";
+        Time.timeScale = 1f;
         bl_SceneLoaderUtils.GetLoader.SkipType = Lovatto.SceneLoader.SceneSkipType.Instant;
         bl_SceneLoaderUtils.GetLoader.LoadLevel(currentLevel);
     }

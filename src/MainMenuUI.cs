@@ -351,6 +351,7 @@ public class MainMenuUI : MonoBehaviour
 
                 if (finalAmount == 10)
                     senstivityBackwardControlButton.interactable = false;
+                senstivityForwardControlButton.interactable = true;
 
                 senstivityAmmountText.text = (finalAmount + "%").ToString();
                 PlayerPrefs.SetFloat("AimSenstivity", fillImageTye.fillAmount);
@@ -365,6 +366,7 @@ public class MainMenuUI : MonoBehaviour
 
                 if (finalAmount == 10)
                     musicBackwardControlButton.interactable = false;
+                musicForwardControlButton.interactable = true;
 
                 musicVolumeText.text = (finalAmount + "%").ToString();
                 PlayerPrefs.SetFloat("MusicVolume", fillImageTye.fillAmount);
@@ -376,6 +378,7 @@ public class MainMenuUI : MonoBehaviour
 
                 if (finalAmount == 10)
                     soundBackwardControlButton.interactable = false;
+                soundForwardControlButton.interactable = true;
 
                 soundVolumeText.text = (finalAmount + "%").ToString();
                 PlayerPrefs.SetFloat("SoundVolume", fillImageTye.fillAmount);
@@ -401,6 +404,7 @@ public class MainMenuUI : MonoBehaviour
 
                if(finalAmount == 100)
                     senstivityForwardControlButton.interactable = false;
+                senstivityBackwardControlButton.interactable = true;
 
                 senstivityAmmountText.text = (finalAmount + "%").ToString();
                 PlayerPrefs.SetFloat("AimSenstivity", fillImageTye.fillAmount);
@@ -413,6 +417,7 @@ public class MainMenuUI : MonoBehaviour
 
                 if (finalAmount == 100)
                     musicForwardControlButton.interactable = false;
+                musicBackwardControlButton.interactable = true;
 
                 musicVolumeText.text = (finalAmount + "%").ToString();
                 PlayerPrefs.SetFloat("MusicVolume", fillImageTye.fillAmount);
@@ -424,6 +429,7 @@ public class MainMenuUI : MonoBehaviour
 
                 if (finalAmount == 100)
                     soundForwardControlButton.interactable = false;
+                soundBackwardControlButton.interactable = true;
 
                 soundVolumeText.text = (finalAmount + "%").ToString();
                 PlayerPrefs.SetFloat("SoundVolume", fillImageTye.fillAmount);
@@ -584,6 +590,7 @@ public class MainMenuUI : MonoBehaviour
             {
                 ImageFill.fillAmount = 0.5f;
                 senstivityAmmountText.text = (Mathf.Round(50) + "%").ToString();
+                senstivityBackwardControlButton.interactable = senstivityForwardControlButton.interactable = true;
             }
         }
 
@@ -608,6 +615,8 @@ public class MainMenuUI : MonoBehaviour
             {
                 ImageFill.fillAmount = 1;
                 musicVolumeText.text = (Mathf.Round(100) + "%").ToString();
+                musicBackwardControlButton.interactable = true;
+                musicForwardControlButton.interactable = false;
             }
         }
 
@@ -618,6 +627,8 @@ public class MainMenuUI : MonoBehaviour
             {
                 ImageFill.fillAmount = 1;
                 soundVolumeText.text = (Mathf.Round(100) + "%").ToString();
+                soundBackwardControlButton.interactable = true;
+                soundForwardControlButton.interactable = false;
             }
         }
     }

@@ -103,6 +103,9 @@ public class LevelTests
         Assert.Equal("Chapter 1, mission 5: clear the area.", play.Static("LevelSelectScript", "SelectedLevelDescription"));
         play.Run("wait 0.1", "click PauseButton");
         Assert.Contains("[loader] loading MainMenu (Instant)", play.Run("click PauseMenuButton"));
+        play.Run("wait 0.5", "click PlayButton", "click Chapter1Button", "click Level1", "wait 1");
+        string printed = play.Run("call GameLogic LevelLogic BadNPC", "call GameLogic LevelLogic BadNPC", "wait 8.2");
+        Assert.Contains("Destroy the machine-gun post.", printed);
     }
 
     [Fact]

@@ -51,7 +51,8 @@ public class MenuTests
         Assert.Contains("\"100%\"", printed);
         Assert.Contains("SenstivityForward (Button): enabled not interactable", printed);
         Assert.Contains("is not interactable", play.Run("click SenstivityForward"));
-        for (int i = 0; i < 8; i++) play.Run("click SenstivityBackward");
+        Assert.Contains("SenstivityForward (Button): enabled interactable", play.Run("click SenstivityBackward"));
+        for (int i = 0; i < 7; i++) play.Run("click SenstivityBackward");
         printed = play.Run("click SenstivityBackward");
         Assert.Contains("\"10%\"", printed);
         Assert.Contains("SenstivityBackward (Button): enabled not interactable", printed);
@@ -68,6 +69,7 @@ public class MenuTests
         Assert.Contains("\"OFF\"", printed);
         Assert.Contains("\"AUTO\"", printed);
         Assert.Contains("\"50%\"", printed);
+        Assert.Contains("SenstivityBackward (Button): enabled interactable", printed);
         printed = play.Run("prefs");
         Assert.Contains("FireControl = \"Auto\"", printed);
         Assert.Contains("ZoomButton = \"off\"", printed);
@@ -80,7 +82,8 @@ public class MenuTests
         string printed = play.Run("wait 0.1", "click SettingButton", "click AudioTabButton");
         Assert.Contains("AudioDialog: active", printed);
         Assert.Contains("MusicForward (Button): enabled not interactable", play.Run("click MusicBackward", "click MusicForward"));
-        play.Run("click MusicBackward", "click SoundBackward");
+        Assert.Contains("MusicForward (Button): enabled interactable", play.Run("click MusicBackward"));
+        for (int i = 0; i < 9; i++) play.Run("click SoundBackward");
         Assert.Contains("MusicVolume = 0.9", play.Run("prefs"));
         Assert.Contains("\"MUTE\"", play.Run("click MuteButton"));
         Assert.Contains("\"AUDIO ON\"", play.Run("click MuteButton"));
@@ -89,6 +92,8 @@ public class MenuTests
         Assert.Contains("\"AUDIO ON\"", printed);
         Assert.Contains("MusicVolumeText (Text): enabled \"100%\"", printed);
         Assert.Contains("SoundVolumeText (Text): enabled \"100%\"", printed);
+        Assert.Contains("SoundBackward (Button): enabled interactable", printed);
+        Assert.Contains("MusicForward (Button): enabled not interactable", printed);
         printed = play.Run("click BackToMenuButton");
         Assert.Contains("SettingDialog: inactive", printed);
         Assert.Contains("GameStartPanel/PlayButton: active", printed);
