@@ -1,7 +1,7 @@
 // What each level holds besides the HUD: its objectives with their English and French messages,
 // and the targets, zones and enemies the scripts look up. The layout is the example's choice:
-// 1.2 sabotage, 1.3 bombs at electric sources, 1.4 timer, 1.5 cutscene, 1.6 escort, 1.7 rescue,
-// 1.8 civilians; every other level is the combat layout.
+// 1.2 sabotage, 1.3 bombs at electric sources, 1.4 guards and a timer, 1.5 guards and a cutscene,
+// 1.6 escort, 1.7 rescue, 1.8 civilians; every other level is the combat layout.
 using System.Linq;
 using HWRWeaponSystem;
 using UnityEngine;
@@ -41,16 +41,18 @@ public static partial class Scenes
                 for (int i = 1; i <= 3; i++) Bomb("ElectricSource" + i, "ElectricSource", i * 3);
                 return Objectives("RemoteBomb|Collect the remote bombs.|Récupérez les bombes.", "BombPlaced|Blow up the power supply.|Faites sauter le générateur.");
             case 4:
+                Npc("BadNPC1", "BadNPC", -5);
                 Npc("Mafia1", "Mafia", 0);
                 TimerTick timer = Make("Timer").AddComponent<TimerTick>();
                 timer.timer = 60;
                 timer.timerText = MakeText("TimerText", timer.gameObject);
-                return Objectives("Mafia|Take out the mafia boss before time runs out.|Éliminez le parrain à temps.");
+                return Objectives("BadNPC|Clear the guards.|Éliminez les gardes.", "Mafia|Take out the mafia boss before time runs out.|Éliminez le parrain à temps.");
             case 5:
+                Npc("BadNPC1", "BadNPC", -5);
                 Npc("Boss", "BossNPC", 0);
                 Make("Cutscene").AddComponent<UICutscene>();
                 Make("CutsceneObjects");
-                return Objectives("BossNPC|Kill the boss.|Tuez le chef.");
+                return Objectives("BadNPC|Clear the guards.|Éliminez les gardes.", "BossNPC|Kill the boss.|Tuez le chef.");
             case 6:
                 Npc("BadNPC1", "BadNPC", 0);
                 GameObject survivor = Place(Make("Survivor", null, true, "Survivor"), 5, 1, 20);

@@ -35,14 +35,20 @@ sealed class Play
 
     Type Type(string name) { return context.Assemblies.Select(a => a.GetType(name)).First(t => t != null); }
 
-    /// <summary>Runs typed commands; returns what they printed.</summary>
+    /// <summary>Runs typed commands; returns what they printed, which holds no exception.</summary>
     public string Run(params string[] lines)
+    {
+        string printed = RunAllowingExceptions(lines);
+        Assert.DoesNotContain("[exception]", printed);
+        return printed;
+    }
+
+    /// <summary>Runs typed commands where a script's own exception is expected; returns what they printed.</summary>
+    public string RunAllowingExceptions(params string[] lines)
     {
         int start = output.GetStringBuilder().Length;
         foreach (string line in lines) host.GetType().GetMethod("Run").Invoke(host, new object[] { line });
-        string printed = output.ToString().Substring(start);
-        Assert.DoesNotContain("[exception]", printed);
-        return printed;
+        return output.ToString().Substring(start);
     }
 
     public bool Quit { get { return (bool)host.GetType().GetProperty("Quit").GetValue(host); } }

@@ -15,6 +15,10 @@ public class WorldTests
         Play french = new Play("Level1.1");
         french.Call("UnityEngine.PlayerPrefs", "SetString", "I2 Language", "French");
         Assert.Contains("ObjectiveText (Text): enabled \"Éliminez les gardes armés.\"", french.Run("wait 0.1"));
+
+        Play single = new Play("Level1.4");
+        single.Run("wait 0.1", "call GameLogic LevelLogic Mafia");
+        Assert.Contains("ObjectiveText (Text): enabled \" Clear the guards.\"", single.Run("wait 7.2"));
     }
 
     [Fact]
@@ -57,6 +61,12 @@ public class WorldTests
         Assert.Contains("Objective2 (Text): enabled", printed);
         Assert.Contains("UserManual (Text): enabled", play.Run("call GameLogic ShowUserManualUI"));
         Assert.Contains("UserManual (Text): disabled", play.Run("wait 5.1"));
+
+        // The last objective makes the script look up "Objective4" and throw; the frame goes on.
+        play.Run("call GameLogic CurrentObjectiveStatus Objective3 Objective3Status", "call GameLogic ShowUserManualUI");
+        printed = play.RunAllowingExceptions("wait 5.1");
+        Assert.Contains("[exception] NullReferenceException", printed);
+        Assert.Contains("UserManual (Text): disabled", printed);
     }
 
     [Fact]

@@ -278,7 +278,17 @@ namespace UnityEngine
         internal void Step()
         {
             steppedFrame = EngineLoop.frameCount;
-            if (!routine.MoveNext()) { done = true; return; }
+            try
+            {
+                if (!routine.MoveNext()) { done = true; return; }
+            }
+            catch (Exception e)
+            {
+                // As in Unity, a coroutine that throws is logged and ends; the frame goes on.
+                Debug.Log("[exception] " + e.GetType().Name + ": " + e.Message + " in " + owner.GetType().Name + " coroutine");
+                done = true;
+                return;
+            }
             WaitForSeconds wait = routine.Current as WaitForSeconds;
             resumeAt = wait != null ? Time.time + wait.seconds : -1f;
         }
