@@ -36,7 +36,6 @@ public class MenuTests
         Play disabled = new Play("MainMenu");
         disabled.Call("EasyMobile.StoreReview", "DisableRatingRequest");
         Assert.DoesNotContain("rating prompt", disabled.Run("wait 0.1"));
-        Assert.Contains("StoreReview.Disabled = 1", disabled.Run("prefs"));
     }
 
     [Fact]

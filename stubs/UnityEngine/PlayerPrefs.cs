@@ -55,12 +55,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Set(Data.Strings, key, value); }
         public static bool HasKey(string key) { return Data.Ints.ContainsKey(key) || Data.Floats.ContainsKey(key) || Data.Strings.ContainsKey(key); }
 
-        public static void DeleteAll()
-        {
-            store = new Store();
-            Write();
-        }
-
         /// <summary>Every key and value, for the host's "prefs" command.</summary>
         public static IEnumerable<string> Dump()
         {
