@@ -214,10 +214,15 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                // As in Unity, a script's exception is logged and the frame goes on.
-                Debug.Log("[exception] " + e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + GetType().Name + "." + method);
+                LogException(e.InnerException, "." + method);
                 return null;
             }
+        }
+
+        /// <summary>As in Unity, a script's exception is logged and the frame goes on.</summary>
+        internal void LogException(Exception e, string where)
+        {
+            Debug.Log("[exception] " + e.GetType().Name + ": " + e.Message + " in " + GetType().Name + where);
         }
 
         internal static MethodInfo FindMethod(Type type, string method, int arguments)
@@ -284,8 +289,8 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                // As in Unity, a coroutine that throws is logged and ends; the frame goes on.
-                Debug.Log("[exception] " + e.GetType().Name + ": " + e.Message + " in " + owner.GetType().Name + " coroutine");
+                // A coroutine that throws ends there.
+                owner.LogException(e, " coroutine");
                 done = true;
                 return;
             }
