@@ -31,6 +31,8 @@ public class AIDamageManager : MonoBehaviour
 
     public void VarientObjectDamage(float damage)
     {
+        // A wreck takes no more hits, so its reward and report come once.
+        if (HealthPower <= 0f) return;
         HealthPower -= damage;
 
         // Example: with 400 starting health, a 40-damage hit lowers fillAmount by 0.1. The bar is

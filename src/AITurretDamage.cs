@@ -22,6 +22,8 @@ public class AITurretDamage : MonoBehaviour
 
     public void MachineGunDamage(float damage)
     {
+        // A destroyed turret takes no more hits, so its reward and report come once.
+        if (HealthPower <= 0f) return;
         HealthPower -= damage;
 
         // Example: with 200 starting health, a 20-damage hit lowers fillAmount by 0.1.

@@ -11,11 +11,12 @@ public class DestroySecurityCamera : MonoBehaviour
 
     public void SecurityCamera(float damage)
     {
+        // Destroy takes effect at the end of the frame, so a later hit in the same frame must not
+        // report again.
+        if (health <= 0f) return;
         health -= damage;
         if (health <= 0f)
         {
-            // Every call at or below zero reports again. Destroy takes effect at the end of the
-            // frame.
             GameLogic.Instance.LevelLogic("SecurityCamera");
             Destroy(SecurityCameraObject);
         }

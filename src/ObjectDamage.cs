@@ -22,6 +22,8 @@ public class ObjectDamage: MonoBehaviour {
 
     public void MissionObjectDamage(float damage)
     {
+        // A destroyed object takes no more hits, so it is reported once.
+        if (HealthPower <= 0) return;
         HealthPower = HealthPower - damage;
         // Bar drop is the damage's share of starting health, e.g. 25 damage on 100 health removes
         // 0.25 of the fill.
@@ -39,7 +41,6 @@ public class ObjectDamage: MonoBehaviour {
             }
             // Clearing the tag stops code that searches by tag from finding this object again.
             gameObject.tag = "Untagged";
-            // Nothing stops this from running again when later hits land at or below zero health.
             GameLogic.Instance.LevelLogic("Satellite");
             HealthBarCanvas.SetActive(false);
         }

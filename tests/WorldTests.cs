@@ -167,6 +167,9 @@ public class WorldTests
         printed = play.Run("wait 3.5");
         Assert.Contains("HumveeExplosion: destroyed", printed);
         Assert.DoesNotContain("StaticMachineExplosion: destroyed", printed);
+        // The wreck, hit again after its explosion went, pays and reports nothing more.
+        play.Run("call Humvee VarientObjectDamage 200");
+        Assert.Equal(400f, play.Static("GamePlayUI", "TotalCashReward"));
         Assert.Contains("StaticMachineExplosion: destroyed", play.Run("wait 6.6"));
     }
 
@@ -182,6 +185,8 @@ public class WorldTests
         Assert.Equal(75f, play.Static("GamePlayUI", "TotalCashReward"));
         Assert.DoesNotContain("MachineGunExplosion: destroyed", play.Run("wait 1.9"));
         Assert.Contains("MachineGunExplosion: destroyed", play.Run("wait 0.2"));
+        play.Run("call MachineGunPost MachineGunDamage 200");
+        Assert.Equal(75f, play.Static("GamePlayUI", "TotalCashReward"));
     }
 
     [Fact]
