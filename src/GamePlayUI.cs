@@ -614,9 +614,9 @@ public class GamePlayUI : MonoBehaviour
             else
             {
                 int moneyValueUpdate = PlayerPrefs.GetInt("Money");
-                // The displayed figure after the last step is what gets banked, not totalAmount,
-                // so the saved money includes any overshoot.
-                moneyValueUpdate = moneyValueUpdate + (int)storeStartAmount;
+                // The computed reward is banked, not the shown figure with its start amount and
+                // overshoot.
+                moneyValueUpdate = moneyValueUpdate + (int)totalAmount;
                 PlayerPrefs.SetInt("Money", moneyValueUpdate);
 
                 IndividualRewardedPanel.SetActive(true);
@@ -674,7 +674,7 @@ public class GamePlayUI : MonoBehaviour
 
                         if (_fpsPlayer.hitPoints > 60)
                         {
-                            if (numberOFMedikitUsed <= 1 || numberOFArmorUsed <= 1)
+                            if (numberOFMedikitUsed <= 1 && numberOFArmorUsed <= 1)
                             {
                                 StartImage.sprite = TwoStarSprite;
                                 if (!starDictionary.ContainsKey(SceneManager.GetActiveScene().name))
@@ -682,7 +682,7 @@ public class GamePlayUI : MonoBehaviour
                                     starDictionary.Add(SceneManager.GetActiveScene().name, 2);
                                     SaveGame.Save<Dictionary<string, int>>("StarDictionary.txt", starDictionary);
                                 }
-                                else
+                                else if (starDictionary[SceneManager.GetActiveScene().name] < 2)
                                 {
                                     starDictionary.Remove(SceneManager.GetActiveScene().name);
                                     starDictionary.Add(SceneManager.GetActiveScene().name, 2);
@@ -690,7 +690,7 @@ public class GamePlayUI : MonoBehaviour
                                 }
                             }
 
-                            else if (numberOFMedikitUsed <= 2 || numberOFArmorUsed <= 2)
+                            else if (numberOFMedikitUsed <= 2 && numberOFArmorUsed <= 2)
                             {
                                 StartImage.sprite = SingelStarSprite;
                                 if (!starDictionary.ContainsKey(SceneManager.GetActiveScene().name))
@@ -698,7 +698,7 @@ public class GamePlayUI : MonoBehaviour
                                     starDictionary.Add(SceneManager.GetActiveScene().name, 1);
                                     SaveGame.Save<Dictionary<string, int>>("StarDictionary.txt", starDictionary);
                                 }
-                                else
+                                else if (starDictionary[SceneManager.GetActiveScene().name] < 1)
                                 {
                                     starDictionary.Remove(SceneManager.GetActiveScene().name);
                                     starDictionary.Add(SceneManager.GetActiveScene().name, 1);
@@ -720,7 +720,7 @@ public class GamePlayUI : MonoBehaviour
                         }
                         else
                         {
-                            if (numberOFMedikitUsed <= 2 || numberOFArmorUsed <= 2)
+                            if (numberOFMedikitUsed <= 2 && numberOFArmorUsed <= 2)
                             {
                                 StartImage.sprite = SingelStarSprite;
                                 if (!starDictionary.ContainsKey(SceneManager.GetActiveScene().name))
@@ -728,7 +728,7 @@ public class GamePlayUI : MonoBehaviour
                                     starDictionary.Add(SceneManager.GetActiveScene().name, 1);
                                     SaveGame.Save<Dictionary<string, int>>("StarDictionary.txt", starDictionary);
                                 }
-                                else
+                                else if (starDictionary[SceneManager.GetActiveScene().name] < 1)
                                 {
                                     starDictionary.Remove(SceneManager.GetActiveScene().name);
                                     starDictionary.Add(SceneManager.GetActiveScene().name, 1);
@@ -846,8 +846,8 @@ public class GamePlayUI : MonoBehaviour
         int PainkillerValue = SaveGame.Load<int>("Painkiller");
      
 
-        // Only exactly 300 counts as full; otherwise 100 hit points are added and the bar gains
-        // 0.3, with no cap to 300.
+        // Only exactly 300 counts as full; otherwise 100 hit points are added, up to 300, and the
+        // bar gains 0.3.
         if (_fpsPlayer.hitPoints == 300)
         {
             HealthFillImage.fillAmount = 1;
@@ -855,7 +855,7 @@ public class GamePlayUI : MonoBehaviour
         }
             else
             {
-                _fpsPlayer.hitPoints = _fpsPlayer.hitPoints + 100;
+                _fpsPlayer.hitPoints = Mathf.Min(_fpsPlayer.hitPoints + 100, 300);
                 HealthFillImage.fillAmount = HealthFillImage.fillAmount + 0.3f;
             }
         
@@ -938,8 +938,10 @@ public class GamePlayUI : MonoBehaviour
         if (complete)
         {
             
-            // Only the text and totalAmount are doubled here; money already banked by the finished
-            // count-up is not changed by this line.
+            // A count-up still running banks the doubled total; once it has banked (and shown the
+            // breakdown), the second half is banked here.
+            if (IndividualRewardedPanel.activeSelf)
+                PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + (int)totalAmount);
             totalAmount = totalAmount * 2;
 
             TotalRewardedText.text = totalAmount.ToString();

@@ -37,7 +37,7 @@ public class LevelScreenTests
         Assert.DoesNotContain("Level3 (Button)", printed);
         printed = play.Run("prefs");
         Assert.Contains("level1:3 = 1", printed);
-        Assert.Contains("Money = 407", printed);
+        Assert.Contains("Money = 400", printed);
         Assert.Contains("[scene] Level1.3 loaded", play.Run("click Chapter1Button", "click Level3"));
     }
 

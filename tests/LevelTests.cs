@@ -123,7 +123,7 @@ public class LevelTests
         Assert.Contains("StarImage (Image): enabled fill 1 sprite TwoStar", printed);
         Assert.Contains("GUIelements: inactive", printed);
         printed = play.Run("prefs");
-        Assert.Contains("Money = 407", printed);
+        Assert.Contains("Money = 400", printed);
         Assert.Contains("level1:2 = 1", printed);
         Assert.Contains("{\"Level1.1\":2}", play.Run("save StarDictionary.txt"));
     }
@@ -145,7 +145,11 @@ public class LevelTests
         Assert.Contains("sprite ThreeStar", Clear(play, "set GamePlayUI TotalHeadShot 3"));
         Play hurt = new Play("Level1.1", play.DataPath);
         Assert.Contains("sprite OneStar", Clear(hurt, "call \"FPS Player\" ApplyDamage 250"));
-        Assert.Contains("{\"Level1.1\":1}", hurt.Run("save StarDictionary.txt"));
+        // A weaker replay keeps the earlier, better rating.
+        Assert.Contains("{\"Level1.1\":3}", hurt.Run("save StarDictionary.txt"));
+        Play twoKits = new Play("Level1.2");
+        twoKits.Save("Medikit", "2");
+        Assert.Contains("sprite OneStar", Clear(twoKits, "click MediKitButton", "click MediKitButton"));
     }
 
     [Fact]
@@ -165,7 +169,7 @@ public class LevelTests
         string printed = play.Run("wait 6");
         Assert.Contains("GameOverUI: active", printed);
         Assert.Contains("TotalRewardedText (Text): enabled \"77\"", printed);
-        Assert.Contains("Money = 77", play.Run("prefs"));
+        Assert.Contains("Money = 75", play.Run("prefs"));
         Assert.Contains("StarDictionary.txt = (none)", play.Run("save StarDictionary.txt"));
     }
 
@@ -180,6 +184,7 @@ public class LevelTests
         printed = play.Run("rewarded yes", "click 2xRewardButton");
         Assert.Contains("TotalRewardedText (Text): enabled \"800\"", printed);
         Assert.Contains("2xRewardButton: inactive", printed);
+        Assert.Contains("Money = 800", play.Run("prefs"));
     }
 
     [Fact]
