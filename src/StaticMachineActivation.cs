@@ -38,19 +38,20 @@ public class StaticMachineActivation : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        CanSeeTarget();
+        // With no player found at start there is nothing to aim at.
+        if (target != null)
+            CanSeeTarget();
     }
 
     // Linecasts to see if the enemy can still see its prey
     void CanSeeTarget()
     {
-        // A player who leaves range keeps whatever enabled state was last set, so the gun stays on
-        // until a blocked sight line turns it off.
-        if (Vector3.Distance(transform.position, target.position) < attackRange && Physics.Linecast(transform.position, target.position, out hit))
+        // A player out of range turns the gun off, as a blocked sight line does.
+        if (Vector3.Distance(transform.position, target.position) >= attackRange || Physics.Linecast(transform.position, target.position, out hit))
         {
             // The linecast reports the first collider between gun and player; only a Player tag
-            // there means clear sight.
-            if (hit.collider.tag == "Player")
+            // there, within range, means clear sight.
+            if (Vector3.Distance(transform.position, target.position) < attackRange && hit.collider.tag == "Player")
             {
                 WPLauncher.enabled = true;
                 EnemyAILook.enabled = true;

@@ -253,7 +253,14 @@ public class WorldTests
         Play play = new Play("Level1.1");
         Assert.Contains("StaticMachineTurret (WeaponLauncher): enabled", play.Run("wait 0.1"));
         Assert.Contains("StaticMachineTurret (WeaponLauncher): disabled", play.Run("move Wall 10 1 0", "wait 0.1"));
-        Assert.DoesNotContain("WeaponLauncher", play.Run("move Wall 0 1 -50", "move \"FPS Player\" 0 1 100", "wait 0.1"));
+        Assert.Contains("StaticMachineTurret (WeaponLauncher): enabled", play.Run("move Wall 0 1 -50", "wait 0.1"));
+        Assert.Contains("StaticMachineTurret (WeaponLauncher): disabled", play.Run("move \"FPS Player\" 0 1 100", "wait 0.1"));
+
+        // With no object tagged Player at start, the gun stays off and its frames go on.
+        Play untagged = new Play("Level1.1");
+        object player = untagged.Call("UnityEngine.GameObject", "Find", "FPS Player");
+        player.GetType().GetField("tag").SetValue(player, "Untagged");
+        Assert.DoesNotContain("WeaponLauncher", untagged.Run("wait 0.1"));
     }
 
     [Fact]
