@@ -16,17 +16,17 @@ public class LogoScreen : MonoBehaviour
         {
             Permission.RequestUserPermission(Permission.ExternalStorageRead);
         }
-        // The video counts as done 100 frames before its end; a video shorter than 100 frames
-        // gives a negative target that is never reached.
+        // The video counts as done 100 frames before its end.
         totalFrame = (int)LogoVideo.frameCount - 100;
     }
 
     // Update is called once per frame
     void Update()
     {
-        // An exact equality test is used, so a skipped frame on that index means completion is
-        // never flagged.
-        if(LogoVideo.frame == totalFrame)
+        // frameCount is 0 until the video is prepared, so the target is taken again each frame;
+        // reaching or passing it counts, as playback can skip frames.
+        totalFrame = (int)LogoVideo.frameCount - 100;
+        if(LogoVideo.frameCount > 0 && LogoVideo.frame >= totalFrame)
         {
             isVideoComplete = true;
             

@@ -31,7 +31,9 @@ public class StoragePermission : MonoBehaviour
 		// If the user has not already granted access..
         if (!Permission.HasUserAuthorizedPermission("android.permission.READ_EXTERNAL_STORAGE"))
         {
-            dialog.AddComponent<PermissionsRationaleDialog>();
+            // One dialog is enough, though OnGUI runs every frame.
+            if (dialog.GetComponent<PermissionsRationaleDialog>() == null)
+                dialog.AddComponent<PermissionsRationaleDialog>();
             return;
         }
         else

@@ -10,6 +10,10 @@ public class LogoTests
         string printed = play.Run("wait 1");
         Assert.Single(printed.Split((char)10), l => l.Contains("[scene] MainMenu loaded"));
         Assert.Contains("LogoScreen (VideoPlayer): enabled frame 100/200", printed);
+
+        Play skipped = new Play("Logo");
+        skipped.Run("wait 0.1", "set LogoScreen frame 150");
+        Assert.Contains("[scene] MainMenu loaded", skipped.Run("wait 0.1"));
     }
 
     [Fact]
@@ -31,6 +35,7 @@ public class LogoTests
         Play play = new Play("Logo");
         string printed = play.Run("permission no", "wait 1");
         Assert.Contains("(PermissionsRationaleDialog): enabled", printed);
+        Assert.DoesNotContain("PermissionsRationaleDialog 2", play.Run("show \"New Game Object\""));
         Assert.Contains("[Allow]", printed);
         Assert.Contains("allowed", play.Run("permission yes", "click Allow"));
         Assert.Contains("New Game Object: destroyed", play.Run("wait 0.1"));
