@@ -361,8 +361,9 @@ public class MainMenuUI : MonoBehaviour
                 fillImageTye.fillAmount -= 0.1f;
                 finalAmount = Mathf.Round(fillImageTye.fillAmount * 100);
                 // Music drives the global listener volume, so lowering it also quietens sound
-                // effects. The sound slider only saves its value.
-                AudioListener.volume = fillImageTye.fillAmount;
+                // effects. The sound slider only saves its value. Mute keeps the volume at 0.
+                if (PlayerPrefs.GetString("MuteButton") != "on")
+                    AudioListener.volume = fillImageTye.fillAmount;
 
                 if (finalAmount == 10)
                     musicBackwardControlButton.interactable = false;
@@ -413,7 +414,8 @@ public class MainMenuUI : MonoBehaviour
             case "MusicFillImage":
                 fillImageTye.fillAmount += 0.1f;
                 finalAmount = Mathf.Round(fillImageTye.fillAmount * 100);
-                AudioListener.volume = fillImageTye.fillAmount;
+                if (PlayerPrefs.GetString("MuteButton") != "on")
+                    AudioListener.volume = fillImageTye.fillAmount;
 
                 if (finalAmount == 100)
                     musicForwardControlButton.interactable = false;

@@ -19,12 +19,11 @@ public class TimerTick : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Seconds left, e.g. timer 90, 30 s played gives 60.
-        float timeRun = timer + currentTime - Time.time;
+        // Seconds left, e.g. timer 90, 30 s played gives 60; never below 0.
+        float timeRun = Mathf.Max(timer + currentTime - Time.time, 0f);
         float minutes = float.Parse(Mathf.Floor(timeRun / 60).ToString("00"));
-        // Rounds through a two-digit string, so 9.6 becomes 10 and the display shows 10 rather
-        // than 09.
-        float seconds = float.Parse((timeRun % 60).ToString("00"));
+        // Floored like the minutes, so 119.6 shows 01 : 59 rather than 01 : 60.
+        float seconds = float.Parse(Mathf.Floor(timeRun % 60).ToString("00"));
 
         if (seconds < 10)
         {
