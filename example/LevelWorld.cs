@@ -97,7 +97,7 @@ public static partial class Scenes
         warhead.Damage = 50;
         warhead.maximumRaycastDistance = 5;
         warhead.objectLayer = ~0;
-        warhead.explosion = Make("RocketExplosion", Make("Prefabs", null, false));
+        warhead.explosion = EngineLoop.Prefab("RocketExplosion");
         Place(Make("Crate"), 5, 1, 0).AddComponent<MeshRenderer>();
         Place(Make("Wall"), 0, 1, -50).AddComponent<BoxCollider>().size = new Vector3(1, 3, 3);
         return Objectives("BadNPC|Eliminate the armed guards.|Éliminez les gardes armés.", "MachineGun|Destroy the machine-gun post.|Détruisez la mitrailleuse.",

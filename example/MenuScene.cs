@@ -148,7 +148,7 @@ public static partial class Scenes
         MakeButton("CancelButton", equip.ConfimationDialog, equip.CancelPurchaseItem);
 
         // The grid item template: active itself, under an inactive holder, so copies are active.
-        equip.itemPrefab = Make("WeaponItem", Make("Prefabs", null, false));
+        equip.itemPrefab = EngineLoop.Prefab("WeaponItem");
         foreach (string part in new[] { "GunImage", "WeaponName", "WeaponButton", "WeaponEquiped" })
         {
             GameObject child = Make(part, equip.itemPrefab);

@@ -97,6 +97,10 @@ public class GameLogic : MonoBehaviour
 
         foreach (GameObject pA in pArray)
         {
+            // Prefab assets (in no scene) and hidden objects are loaded too, but are no targets.
+            if (!pA.scene.IsValid() || pA.hideFlags != HideFlags.None)
+                continue;
+
             // RemoteBomb, Documents and MoneyCollection are matched by object name, all others by
             // tag; renaming one of those three objects drops it from the count.
             if (pA.tag == "Survivor" || pA.tag == "BadNPC" || pA.tag == "BossNPC" || pA.tag == "SniperNPC" || pA.tag == "AmmoBox" || pA.tag == "MachineGun"

@@ -16,6 +16,12 @@ public class WorldTests
         french.Call("UnityEngine.PlayerPrefs", "SetString", "I2 Language", "French");
         Assert.Contains("ObjectiveText (Text): enabled \"Éliminez les gardes armés.\"", french.Run("wait 0.1"));
 
+        // A guard prefab that a spawner would reference is loaded with the level but is no target.
+        Play spawner = new Play("Level1.1");
+        object prefab = spawner.Call("UnityEngine.EngineLoop", "Prefab", "GuardPrefab");
+        prefab.GetType().GetField("tag").SetValue(prefab, "BadNPC");
+        Assert.Contains("ObjectiveClearText (Text): enabled \" Eliminate the armed guards.\"", spawner.Run("wait 0.1", "call GameLogic LevelLogic BadNPC", "call GameLogic LevelLogic BadNPC"));
+
         Play single = new Play("Level1.4");
         single.Run("wait 0.1", "call GameLogic LevelLogic Mafia");
         Assert.Contains("ObjectiveText (Text): enabled \" Clear the guards.\"", single.Run("wait 7.2"));

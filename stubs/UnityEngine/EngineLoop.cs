@@ -31,6 +31,14 @@ namespace UnityEngine
 
         public static IReadOnlyList<GameObject> Objects { get { return objects; } }
 
+        /// <summary>A prefab asset the scene references: loaded with it, but in no scene; Instantiate puts copies there.</summary>
+        public static GameObject Prefab(string name)
+        {
+            GameObject prefab = new GameObject(name);
+            prefab.asset = true;
+            return prefab;
+        }
+
         public static void Frame()
         {
             frameCount++;

@@ -11,10 +11,13 @@ using System.Text;
 
 namespace UnityEngine
 {
+    public enum HideFlags { None = 0 }
+
     public class Object
     {
         string objectName = "";
         internal bool destroyed;
+        public HideFlags hideFlags;
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
@@ -56,6 +59,8 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
         bool active = true;
+        /// <summary>A loaded prefab asset (EngineLoop.Prefab): in no scene, so never active there.</summary>
+        internal bool asset;
         internal readonly List<Component> components = new List<Component>();
 
         public GameObject() : this("New Game Object") { }
@@ -72,7 +77,12 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
-        public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+        public bool activeInHierarchy { get { return active && !destroyed && !asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+
+        public SceneManagement.Scene scene
+        {
+            get { return transform.parent != null ? transform.parent.gameObject.scene : asset ? default(SceneManagement.Scene) : SceneManagement.SceneManager.GetActiveScene(); }
+        }
 
         public void SetActive(bool value) { active = value; }
 

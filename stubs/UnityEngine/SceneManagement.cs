@@ -17,6 +17,9 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
+
+        /// <summary>False for the scene of a prefab asset, which belongs to none.</summary>
+        public bool IsValid() { return name != null; }
     }
 
     public static class SceneManager
