@@ -47,11 +47,12 @@ public class StaticMachineActivation : MonoBehaviour
     void CanSeeTarget()
     {
         // A player out of range turns the gun off, as a blocked sight line does.
-        if (Vector3.Distance(transform.position, target.position) >= attackRange || Physics.Linecast(transform.position, target.position, out hit))
+        bool inRange = Vector3.Distance(transform.position, target.position) < attackRange;
+        if (!inRange || Physics.Linecast(transform.position, target.position, out hit))
         {
             // The linecast reports the first collider between gun and player; only a Player tag
             // there, within range, means clear sight.
-            if (Vector3.Distance(transform.position, target.position) < attackRange && hit.collider.tag == "Player")
+            if (inRange && hit.collider.tag == "Player")
             {
                 WPLauncher.enabled = true;
                 EnemyAILook.enabled = true;
