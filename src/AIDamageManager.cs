@@ -37,8 +37,7 @@ public class AIDamageManager : MonoBehaviour
 
         // Example: with 400 starting health, a 40-damage hit lowers fillAmount by 0.1. The bar is
         // only decremented, so it matches HealthPower only if fillAmount starts at 1.
-        float tempoararyUIHealthBar = damage / totalHealth;
-        HealthImage.fillAmount -= tempoararyUIHealthBar;
+        HealthImage.fillAmount -= damage / totalHealth;
 
         print("Machine UI Health Status " + HealthImage.fillAmount);
         print("Machine Health Status " + HealthPower);

@@ -27,8 +27,7 @@ public class AITurretDamage : MonoBehaviour
         HealthPower -= damage;
 
         // Example: with 200 starting health, a 20-damage hit lowers fillAmount by 0.1.
-        float tempoararyUIHealthBar = damage / totalHealth;
-        HealthImage.fillAmount -= tempoararyUIHealthBar;
+        HealthImage.fillAmount -= damage / totalHealth;
 
         print("Machine UI Health Status " + HealthImage.fillAmount);
         print("Machine Health Status " + HealthPower);

@@ -314,7 +314,7 @@ public class EquipWeaponManager : MonoBehaviour
         for (int i = 0; i<ListOFExistingWeapon.Count; i++)
         {
             //Add the item into the grid
-            GameObject newItem = Instantiate(itemPrefab) as GameObject;
+            GameObject newItem = Instantiate(itemPrefab);
 
             //get the components in the new item
             CanvasRenderer[] componentsColection = newItem.GetComponentsInChildren<CanvasRenderer>();

@@ -300,7 +300,7 @@ public class GamePlayUI : MonoBehaviour
         // where it was and empty the armour bar.
         if (_fpsPlayer.hitPoints >= 0)
         {
-            HealthFillImage.fillAmount = (_fpsPlayer.hitPoints / (float)_fpsPlayer.maximumHitPoints);
+            HealthFillImage.fillAmount = _fpsPlayer.hitPoints / _fpsPlayer.maximumHitPoints;
         }
 
         if (ArmorPower >= 0)

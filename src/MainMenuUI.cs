@@ -185,7 +185,7 @@ public class MainMenuUI : MonoBehaviour
                 {
                     ImageFill.fillAmount = PlayerPrefs.GetFloat("AimSenstivity");
                     // 0.7 is shown as "70%".
-                    senstivityAmmountText.text = (Mathf.Round(ImageFill.fillAmount * 100) + "%").ToString();
+                    senstivityAmmountText.text = Mathf.Round(ImageFill.fillAmount * 100) + "%";
 
                     if(ImageFill.fillAmount <= 0.1f)
                         senstivityBackwardControlButton.interactable = false;
@@ -245,7 +245,7 @@ public class MainMenuUI : MonoBehaviour
                 if (ImageFill.name == "SoundFillImage")
                 {
                     ImageFill.fillAmount = 1;
-                    soundVolumeText.text = (Mathf.Round(ImageFill.fillAmount * 100) + "%").ToString();
+                    soundVolumeText.text = Mathf.Round(ImageFill.fillAmount * 100) + "%";
                 }
             }
         }
@@ -256,7 +256,7 @@ public class MainMenuUI : MonoBehaviour
                 if (ImageFill.name == "SoundFillImage")
                 {
                     ImageFill.fillAmount = PlayerPrefs.GetFloat("SoundVolume");
-                    soundVolumeText.text = (Mathf.Round(ImageFill.fillAmount * 100) + "%").ToString();
+                    soundVolumeText.text = Mathf.Round(ImageFill.fillAmount * 100) + "%";
 
                     if (ImageFill.fillAmount <= 0.1f)
                         soundBackwardControlButton.interactable = false;
@@ -277,7 +277,7 @@ public class MainMenuUI : MonoBehaviour
                 if (ImageFill.name == "MusicFillImage")
                 {
                     ImageFill.fillAmount = 1;
-                    musicVolumeText.text = (Mathf.Round(ImageFill.fillAmount * 100) + "%").ToString();
+                    musicVolumeText.text = Mathf.Round(ImageFill.fillAmount * 100) + "%";
                 }
             }
         }
@@ -288,7 +288,7 @@ public class MainMenuUI : MonoBehaviour
                 if (ImageFill.name == "MusicFillImage")
                 {
                     ImageFill.fillAmount = PlayerPrefs.GetFloat("MusicVolume");
-                    musicVolumeText.text = (Mathf.Round(ImageFill.fillAmount * 100) + "%").ToString();
+                    musicVolumeText.text = Mathf.Round(ImageFill.fillAmount * 100) + "%";
 
                     if (ImageFill.fillAmount <= 0.1f)
                         musicBackwardControlButton.interactable = false;
@@ -353,7 +353,7 @@ public class MainMenuUI : MonoBehaviour
                     senstivityBackwardControlButton.interactable = false;
                 senstivityForwardControlButton.interactable = true;
 
-                senstivityAmmountText.text = (finalAmount + "%").ToString();
+                senstivityAmmountText.text = finalAmount + "%";
                 PlayerPrefs.SetFloat("AimSenstivity", fillImageTye.fillAmount);
                 PlayerPrefs.SetString("AimSenstivityStatus", "TRUE");
                 break;
@@ -369,7 +369,7 @@ public class MainMenuUI : MonoBehaviour
                     musicBackwardControlButton.interactable = false;
                 musicForwardControlButton.interactable = true;
 
-                musicVolumeText.text = (finalAmount + "%").ToString();
+                musicVolumeText.text = finalAmount + "%";
                 PlayerPrefs.SetFloat("MusicVolume", fillImageTye.fillAmount);
                 PlayerPrefs.SetString("MusicStatus", "TRUE");
                 break;
@@ -381,7 +381,7 @@ public class MainMenuUI : MonoBehaviour
                     soundBackwardControlButton.interactable = false;
                 soundForwardControlButton.interactable = true;
 
-                soundVolumeText.text = (finalAmount + "%").ToString();
+                soundVolumeText.text = finalAmount + "%";
                 PlayerPrefs.SetFloat("SoundVolume", fillImageTye.fillAmount);
                 PlayerPrefs.SetString("SoundStatus", "TRUE");
                 break;
@@ -407,7 +407,7 @@ public class MainMenuUI : MonoBehaviour
                     senstivityForwardControlButton.interactable = false;
                 senstivityBackwardControlButton.interactable = true;
 
-                senstivityAmmountText.text = (finalAmount + "%").ToString();
+                senstivityAmmountText.text = finalAmount + "%";
                 PlayerPrefs.SetFloat("AimSenstivity", fillImageTye.fillAmount);
                 PlayerPrefs.SetString("AimSenstivityStatus","TRUE");
                 break;
@@ -421,7 +421,7 @@ public class MainMenuUI : MonoBehaviour
                     musicForwardControlButton.interactable = false;
                 musicBackwardControlButton.interactable = true;
 
-                musicVolumeText.text = (finalAmount + "%").ToString();
+                musicVolumeText.text = finalAmount + "%";
                 PlayerPrefs.SetFloat("MusicVolume", fillImageTye.fillAmount);
                 PlayerPrefs.SetString("MusicStatus", "TRUE");
                 break;
@@ -433,7 +433,7 @@ public class MainMenuUI : MonoBehaviour
                     soundForwardControlButton.interactable = false;
                 soundBackwardControlButton.interactable = true;
 
-                soundVolumeText.text = (finalAmount + "%").ToString();
+                soundVolumeText.text = finalAmount + "%";
                 PlayerPrefs.SetFloat("SoundVolume", fillImageTye.fillAmount);
                 PlayerPrefs.SetString("SoundStatus", "TRUE");
                 break;
@@ -591,7 +591,7 @@ public class MainMenuUI : MonoBehaviour
             if (ImageFill.name == "SenstivityFillImage")
             {
                 ImageFill.fillAmount = 0.5f;
-                senstivityAmmountText.text = (Mathf.Round(50) + "%").ToString();
+                senstivityAmmountText.text = Mathf.Round(50) + "%";
                 senstivityBackwardControlButton.interactable = senstivityForwardControlButton.interactable = true;
             }
         }
@@ -616,7 +616,7 @@ public class MainMenuUI : MonoBehaviour
             if (ImageFill.name == "MusicFillImage")
             {
                 ImageFill.fillAmount = 1;
-                musicVolumeText.text = (Mathf.Round(100) + "%").ToString();
+                musicVolumeText.text = Mathf.Round(100) + "%";
                 musicBackwardControlButton.interactable = true;
                 musicForwardControlButton.interactable = false;
             }
@@ -628,7 +628,7 @@ public class MainMenuUI : MonoBehaviour
             if (ImageFill.name == "SoundFillImage")
             {
                 ImageFill.fillAmount = 1;
-                soundVolumeText.text = (Mathf.Round(100) + "%").ToString();
+                soundVolumeText.text = Mathf.Round(100) + "%";
                 soundBackwardControlButton.interactable = true;
                 soundForwardControlButton.interactable = false;
             }

@@ -23,8 +23,7 @@ public class NPCHealthBarDamage : MonoBehaviour
         HealthPower -= damage;
 
         // Example: with 100 starting health, a 25-damage hit lowers fillAmount by 0.25.
-        float tempoararyUIHealthBar = damage / totalHealth;
-        HealthImage.fillAmount -= tempoararyUIHealthBar;
+        HealthImage.fillAmount -= damage / totalHealth;
 
     }
 }

@@ -27,8 +27,7 @@ public class ObjectDamage: MonoBehaviour {
         HealthPower = HealthPower - damage;
         // Bar drop is the damage's share of starting health, e.g. 25 damage on 100 health removes
         // 0.25 of the fill.
-        float _amount = damage / totalHealth;
-        HealthImage.fillAmount = HealthImage.fillAmount - _amount;
+        HealthImage.fillAmount = HealthImage.fillAmount - damage / totalHealth;
         if (HealthPower <= 0)
         {
             GetComponent<AudioSource>().enabled = true;
