@@ -75,10 +75,10 @@ public class AIDamageManager : MonoBehaviour
                 Destroy(WarMachineObject.GetComponent<BinnacleTrackedObjectScript>());
                 
                 // This includes Turret's own renderer, which the line above already blackened.
-                MeshRenderer[] mechMatss = Turret.GetComponentsInChildren<MeshRenderer>();
-                foreach (var mats in mechMatss)
+                MeshRenderer[] turretRenderers = Turret.GetComponentsInChildren<MeshRenderer>();
+                foreach (var turretRenderer in turretRenderers)
                 {
-                    mats.material.color = Color.black;
+                    turretRenderer.material.color = Color.black;
                 }
 
                 foreach (var item in spinTireScripts)
@@ -100,10 +100,10 @@ public class AIDamageManager : MonoBehaviour
                 Turret.GetComponent<WeaponController>().enabled = false;
                 Turret.GetComponent<MeshRenderer>().material.color = Color.black;
 
-                MeshRenderer[] mechMatss = Turret.GetComponentsInChildren<MeshRenderer>();
-                foreach (var mats in mechMatss)
+                MeshRenderer[] turretRenderers = Turret.GetComponentsInChildren<MeshRenderer>();
+                foreach (var turretRenderer in turretRenderers)
                 {
-                    mats.material.color = Color.black;
+                    turretRenderer.material.color = Color.black;
                 }
 
                 Destroy(ExplosionEffect, 10.0f);

@@ -11,10 +11,10 @@ public class CountryLocalization : MonoBehaviour
     private const int TotalCountriesLanguage = 7;
     public Text countryLaunguageText;
     /// <summary>
-    /// Display names; must stay index-aligned with countryName, which holds the I2 language names.
+    /// Display names; must stay index-aligned with languageNames, the I2 language names.
     /// </summary>
     private string[] countryLaunguage = new string[] { "English", "français", "Deutschland", "italiano", "日本", "РУССКИЙ", "Español" };
-    private string[] countryName = new string[] { "English", "French", "German", "Italian", "Japanese", "Russian", "Spanish" };
+    private string[] languageNames = new string[] { "English", "French", "German", "Italian", "Japanese", "Russian", "Spanish" };
     public MainMenuUI MaineMenuScript;
 
     void Start()
@@ -56,10 +56,10 @@ public class CountryLocalization : MonoBehaviour
         leftArrowButton.interactable = true;
 
 
-        string countryName = countryLaunguage[countryLanguageCounter];
-        countryLaunguageText.text = countryName.ToUpper();
+        string displayName = countryLaunguage[countryLanguageCounter];
+        countryLaunguageText.text = displayName.ToUpper();
 
-        string selectedLanguageName = this.countryName[countryLanguageCounter];
+        string selectedLanguageName = languageNames[countryLanguageCounter];
         Debug.Log("Country Name " + selectedLanguageName);
         // Changes language only if I2 knows this name; otherwise the label changes but the
         // language stays.
@@ -80,7 +80,7 @@ public class CountryLocalization : MonoBehaviour
         MainMenuUI.Instance.UpdateLocalization();
 
         // Saves the display name before upper-casing, so Start shows it in its original case.
-        PlayerPrefs.SetString("Country", countryName);
+        PlayerPrefs.SetString("Country", displayName);
         PlayerPrefs.SetInt("CountryCounter", countryLanguageCounter);
     }
 
@@ -97,10 +97,10 @@ public class CountryLocalization : MonoBehaviour
         }
         rightArrowButton.interactable = true;
 
-        string countryName = countryLaunguage[countryLanguageCounter];
-        countryLaunguageText.text = countryName.ToUpper();
+        string displayName = countryLaunguage[countryLanguageCounter];
+        countryLaunguageText.text = displayName.ToUpper();
 
-        string selectedLanguageName = this.countryName[countryLanguageCounter];
+        string selectedLanguageName = languageNames[countryLanguageCounter];
         Debug.Log("Country Name " + selectedLanguageName);
         if (I2.Loc.LocalizationManager.HasLanguage(selectedLanguageName, true, true, true))
         {
@@ -116,7 +116,7 @@ public class CountryLocalization : MonoBehaviour
 
         MainMenuUI.Instance.UpdateLocalization();
 
-        PlayerPrefs.SetString("Country", countryName);
+        PlayerPrefs.SetString("Country", displayName);
         PlayerPrefs.SetInt("CountryCounter", countryLanguageCounter);
     }
 }

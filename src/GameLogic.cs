@@ -93,31 +93,30 @@ public class GameLogic : MonoBehaviour
         }
 
         //Find All GameObjects In Current Level
-        GameObject[] pArray = (GameObject[])Resources.FindObjectsOfTypeAll(typeof(GameObject));
+        GameObject[] allObjects = (GameObject[])Resources.FindObjectsOfTypeAll(typeof(GameObject));
 
-        foreach (GameObject pA in pArray)
+        foreach (GameObject found in allObjects)
         {
             // Prefab assets (in no scene) and hidden objects are loaded too, but are no targets.
-            if (!pA.scene.IsValid() || pA.hideFlags != HideFlags.None)
+            if (!found.scene.IsValid() || found.hideFlags != HideFlags.None)
                 continue;
 
             // RemoteBomb, Documents and MoneyCollection are matched by object name, all others by
             // tag; renaming one of those three objects drops it from the count.
-            if (pA.tag == "Survivor" || pA.tag == "BadNPC" || pA.tag == "BossNPC" || pA.tag == "SniperNPC" || pA.tag == "AmmoBox" || pA.tag == "MachineGun"
-                || pA.tag == "Mafia" || pA.name == "RemoteBomb" || pA.name == "Documents" || pA.name == "MoneyCollection" || pA.tag == "Humvee"
-                || pA.tag == "Satellite" || pA.tag == "SecurityCamera" || pA.tag == "Civilian" || pA.tag == "NPC_RPG")
+            if (found.tag == "Survivor" || found.tag == "BadNPC" || found.tag == "BossNPC" || found.tag == "SniperNPC" || found.tag == "AmmoBox" || found.tag == "MachineGun"
+                || found.tag == "Mafia" || found.name == "RemoteBomb" || found.name == "Documents" || found.name == "MoneyCollection" || found.tag == "Humvee"
+                || found.tag == "Satellite" || found.tag == "SecurityCamera" || found.tag == "Civilian" || found.tag == "NPC_RPG")
             {
                 //Add Game Object In List
-                enemyObjects.Add(pA.gameObject);
+                enemyObjects.Add(found);
             }
         }
 
         // Find Objective
         for (int i = 0; i < levelObjective.Length; i++)
         {
-            string LO = levelObjective[i];
             // An objective string with no matching case leaves every counter untouched.
-            ObjectiveWantsToComplete(LO);
+            ObjectiveWantsToComplete(levelObjective[i]);
         }
 
         // Total Bomb
@@ -447,8 +446,8 @@ public class GameLogic : MonoBehaviour
                 // so this check always passes.
                 if (GameObject.FindGameObjectsWithTag("CivilianPeople") != null)
                 {
-                    GameObject[] _civilian = GameObject.FindGameObjectsWithTag("CivilianPeople");
-                    foreach (GameObject civilian in _civilian)
+                    GameObject[] civilians = GameObject.FindGameObjectsWithTag("CivilianPeople");
+                    foreach (GameObject civilian in civilians)
                     {
                         // Every CivilianPeople object must carry an AI component, or GetComponent
                         // returns null and this line throws.

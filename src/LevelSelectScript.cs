@@ -102,8 +102,8 @@ public class LevelSelectScript : MonoBehaviour
             // LoadSceneAsync reports progress up to 0.9 until activation, so dividing by 0.9 lets
             // the fill reach 1; for example, progress 0.45 fills half the image.
             loadingImage.fillAmount = async.progress / 0.9f;
-            RectTransform motor = loadingImage.GetComponent<RectTransform>();
-            motor.Rotate(new Vector3(0f, 0f, 45));
+            RectTransform loadingRect = loadingImage.GetComponent<RectTransform>();
+            loadingRect.Rotate(new Vector3(0f, 0f, 45));
             yield return null;
         }
     }

@@ -145,9 +145,9 @@ public class MainMenuUI : MonoBehaviour
         TopPanel.SetActive(false);
         LocalizationPanel.SetActive(false);
         settingDialog.SetActive(true);
-        foreach (GameObject gmae in menuButtons)
+        foreach (GameObject menuButton in menuButtons)
         {
-            gmae.SetActive(false);
+            menuButton.SetActive(false);
         }
 
             // Gives the EventSystem a starting selection so keyboard or gamepad navigation works
@@ -644,9 +644,9 @@ public class MainMenuUI : MonoBehaviour
         // The control tab is re-activated here so the next visit to settings opens on it.
         controlDialog.SetActive(true);
         audioDialog.SetActive(false);
-        foreach (GameObject gmae in menuButtons)
+        foreach (GameObject menuButton in menuButtons)
         {
-            gmae.SetActive(true);
+            menuButton.SetActive(true);
         }
 
         // Returns the EventSystem selection to the menu for keyboard or gamepad navigation.

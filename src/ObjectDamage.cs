@@ -34,9 +34,9 @@ public class ObjectDamage: MonoBehaviour {
             GetComponent<Collider>().enabled = true;
             ExplosionEffect.SetActive(true);
 
-            foreach(MeshRenderer _renderObject in MeshRenderObject)
+            foreach(MeshRenderer renderObject in MeshRenderObject)
             {
-                _renderObject.material.color = Color.black;
+                renderObject.material.color = Color.black;
             }
             // Clearing the tag stops code that searches by tag from finding this object again.
             gameObject.tag = "Untagged";

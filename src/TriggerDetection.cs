@@ -59,10 +59,10 @@ public class TriggerDetection : MonoBehaviour
                     break;
                 
                 case "CivilianCollider1":
-                    GameObject[] _civilian = GameObject.FindGameObjectsWithTag("Survivor");
-                    for (int i = 0; i < _civilian.Length; i++)
+                    GameObject[] civilians = GameObject.FindGameObjectsWithTag("Survivor");
+                    for (int i = 0; i < civilians.Length; i++)
                     {
-                        _civilian[i].GetComponent<AI>().enabled = true;
+                        civilians[i].GetComponent<AI>().enabled = true;
                     }
                     GameLogic.Instance.LevelLogic("CivilansSaved");
                     GameObject.Find("CivilianCollider1").SetActive(false);
