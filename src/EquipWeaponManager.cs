@@ -412,7 +412,7 @@ public class EquipWeaponManager : MonoBehaviour
             newItem.transform.parent = gridThatStoresTheItems.transform;
             //By default if we dont do this:
             //we will get massive items that will make our lists impossible to see
-            newItem.transform.localScale = new Vector3(1, 1, 1);
+            newItem.transform.localScale = Vector3.one;
 
 
             //set the z position to 0

@@ -123,7 +123,7 @@ public class LevelSelectScript : MonoBehaviour
                 //make the Button set to interactable. Level becomes normal color.
                 GameObject.Find("Level" + (i + 1)).GetComponent<Button>().interactable = true;
                 GameObject.Find("Level" + (i + 1) + "Lock").GetComponent<Image>().enabled = false;
-                GameObject.Find("Level" + (i + 1)).GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
+                GameObject.Find("Level" + (i + 1)).GetComponent<Image>().color = Color.white;
             }
             else
             {

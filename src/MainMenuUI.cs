@@ -212,7 +212,7 @@ public class MainMenuUI : MonoBehaviour
 		if(PlayerPrefs.GetString("ZoomButton") == "on")
         {
             var colors = zoomControlButton.colors;
-            colors.normalColor = new Color(0, 1, 0,1f);
+            colors.normalColor = Color.green;
             zoomControlButton.colors = colors;
         
             // GameObject.Find sees only active objects, so this text must be active when the tab
@@ -222,7 +222,7 @@ public class MainMenuUI : MonoBehaviour
         else if (PlayerPrefs.GetString("ZoomButton") == "off")
         {
             var colors = zoomControlButton.colors;
-            colors.normalColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+            colors.normalColor = Color.gray;
             zoomControlButton.colors = colors;
 
             GameObject.Find("ZoomButtonText").GetComponent<Text>().text = "OFF";
@@ -312,7 +312,7 @@ public class MainMenuUI : MonoBehaviour
         else if (PlayerPrefs.GetString("MuteButton") == "on")
         {
             var colors = muteAllAudioButton.colors;
-            colors.normalColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+            colors.normalColor = Color.gray;
             muteAllAudioButton.colors = colors;
             
             GameObject.Find("MuteButtonText").GetComponent<Text>().text = "MUTE";
@@ -500,7 +500,7 @@ public class MainMenuUI : MonoBehaviour
             PlayerPrefs.SetString("ZoomButton", "on");
 
             var colors = button.colors;
-            colors.normalColor = new Color(0, 1, 0, 1f);
+            colors.normalColor = Color.green;
             button.colors = colors;
 
             GameObject.Find("ZoomButtonText").GetComponent<Text>().text = "ON";
@@ -510,7 +510,7 @@ public class MainMenuUI : MonoBehaviour
             PlayerPrefs.SetString("ZoomButton", "off");
 
             var colors = button.colors;
-            colors.normalColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+            colors.normalColor = Color.gray;
             button.colors = colors;
 
             GameObject.Find("ZoomButtonText").GetComponent<Text>().text = "OFF";
@@ -520,7 +520,7 @@ public class MainMenuUI : MonoBehaviour
             PlayerPrefs.SetString("ZoomButton", "on");
 
             var colors = button.colors;
-            colors.normalColor = new Color(0, 1, 0, 1f);
+            colors.normalColor = Color.green;
             button.colors = colors;
 
             GameObject.Find("ZoomButtonText").GetComponent<Text>().text = "ON";
@@ -540,7 +540,7 @@ public class MainMenuUI : MonoBehaviour
             PlayerPrefs.SetString("MuteButton", "on");
 
             var colors = button.colors;
-            colors.normalColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+            colors.normalColor = Color.gray;
             button.colors = colors;
 
             GameObject.Find("MuteButtonText").GetComponent<Text>().text = "MUTE";
@@ -562,7 +562,7 @@ public class MainMenuUI : MonoBehaviour
             PlayerPrefs.SetString("MuteButton", "on");
 
             var colors = button.colors;
-            colors.normalColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+            colors.normalColor = Color.gray;
             button.colors = colors;
 
             GameObject.Find("MuteButtonText").GetComponent<Text>().text = "MUTE";
@@ -577,7 +577,7 @@ public class MainMenuUI : MonoBehaviour
         ButtonClickAudioSource.PlayOneShot(ButtonClickSound);
         PlayerPrefs.SetString("ZoomButton", "off");
         var colors = zoomControlButton.colors;
-        colors.normalColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+        colors.normalColor = Color.gray;
         zoomControlButton.colors = colors;
         GameObject.Find("ZoomButtonText").GetComponent<Text>().text = "OFF";
 

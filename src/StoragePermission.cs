@@ -15,9 +15,9 @@ public class StoragePermission : MonoBehaviour
     {
 		// Check if the user has already granted
 		// access to the storage
-        if (!Permission.HasUserAuthorizedPermission("android.permission.READ_EXTERNAL_STORAGE"))
+        if (!Permission.HasUserAuthorizedPermission(Permission.ExternalStorageRead))
         {
-            Permission.RequestUserPermission("android.permission.READ_EXTERNAL_STORAGE");
+            Permission.RequestUserPermission(Permission.ExternalStorageRead);
             // The dialog holder exists only when access was missing at start.
             dialog = new GameObject();
 		}
@@ -29,7 +29,7 @@ public class StoragePermission : MonoBehaviour
 		// Display a message explaining why the permission
         // is needed.
 		// If the user has not already granted access..
-        if (!Permission.HasUserAuthorizedPermission("android.permission.READ_EXTERNAL_STORAGE"))
+        if (!Permission.HasUserAuthorizedPermission(Permission.ExternalStorageRead))
         {
             // One dialog is enough, though OnGUI runs every frame.
             if (dialog.GetComponent<PermissionsRationaleDialog>() == null)
