@@ -16,15 +16,14 @@ public class LogoScreen : MonoBehaviour
         {
             Permission.RequestUserPermission(Permission.ExternalStorageRead);
         }
-        // The video counts as done 100 frames before its end.
-        totalFrame = (int)LogoVideo.frameCount - 100;
     }
 
     // Update is called once per frame
     void Update()
     {
-        // frameCount is 0 until the video is prepared, so the target is taken again each frame;
-        // reaching or passing it counts, as playback can skip frames.
+        // The video counts as done 100 frames before its end. frameCount is 0 until the video is
+        // prepared, so the target is taken each frame; reaching or passing it counts, as playback
+        // can skip frames.
         totalFrame = (int)LogoVideo.frameCount - 100;
         if(LogoVideo.frameCount > 0 && LogoVideo.frame >= totalFrame)
         {
